@@ -278,7 +278,7 @@ namespace Dorvitec.TComponents.Util
 			sk.Tag="组";
 			sk.ReadOnly=true;
 			sk.IsSingleSelect=false;
-			sk.PrimaryFieldName="group";
+			sk.PrimaryFieldName="[group]";
 			sk.Title="选择组";
 			#endregion
 

@@ -87,9 +87,11 @@ public class UtilTests
 	[Fact]
 	public void CustomerFilter()
 	{
-		ArrayList a=Util.GetCustomerFilterControls(Db("INSERT INTO customer(customer_id,[level]) VALUES('C1','L2');INSERT INTO customer(customer_id,[level]) VALUES('C2','L2');"));
-		Assert.Equal(new[]{"区域:region","组:group","经营方式:mathod","城市:city","法人:fictitiousPerson","类别:sort","省份:province","级别:level","店铺编号:customer_id","店铺简称:abbrev","停用标志:shutout"},Fields(a));
+		SqliteDataAccess db=Db("INSERT INTO customer(customer_id,[level],[group]) VALUES('C1','L2','G1');INSERT INTO customer(customer_id,[level]) VALUES('C2','L2');");
+		ArrayList a=Util.GetCustomerFilterControls(db);
+		Assert.Equal(new[]{"区域:region","组:[group]","经营方式:mathod","城市:city","法人:fictitiousPerson","类别:sort","省份:province","级别:level","店铺编号:customer_id","店铺简称:abbrev","停用标志:shutout"},Fields(a));
 		Assert.Equal(new[]{"","L2"},List(Find(a,"级别")));
+		Assert.Equal(1,db.ExecuteScalar("SELECT COUNT(0) FROM customer WHERE "+((SelectItemTextBox)Find(a,"组")).PrimaryFieldName+" IN ('G1')"));
 		Assert.Equal("回车刷新项目",Hint(Find(a,"店铺简称")));
 		Assert.Equal("0",Find(a,"停用标志").Text);
 	}
