@@ -221,11 +221,11 @@ namespace Dorvitec.TComponents.Util
 				// syscolumns is checked first so that the stop-flag filter is offered only on
 				// databases whose Goods table has a ShutOut column; filtering on an absent column
 				// would make the query fail.
-				object iInteger=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Goods') AND name='ShutOut'");
+				object shutOutCount=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Goods') AND name='ShutOut'");
 				// COUNT returns an int, so the cast holds; the null and DBNull checks only guard
 				// against a data layer that returns nothing. A count of 0 means the table has no
 				// ShutOut column and the filter is left out.
-				if(!(iInteger==null || iInteger==DBNull.Value || (int)iInteger<1))
+				if(!(shutOutCount==null || shutOutCount==DBNull.Value || (int)shutOutCount<1))
 				{
 					TControls.MyTextBox myTextBox2=new TControls.MyTextBox();
 					new TControls.InTextboxLabel(myTextBox2,"回车刷新项目");
@@ -392,8 +392,8 @@ namespace Dorvitec.TComponents.Util
 			{
 				// Same column probe as for goods, against the Customer table; when ShutOut is
 				// absent or the probe throws, no stop-flag box is added.
-				object iInteger=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Customer') AND name='ShutOut'");
-				if(!(iInteger==null || iInteger==DBNull.Value || (int)iInteger<1))
+				object shutOutCount=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Customer') AND name='ShutOut'");
+				if(!(shutOutCount==null || shutOutCount==DBNull.Value || (int)shutOutCount<1))
 				{
 					myTextBox1=new TControls.MyTextBox();
 					new TControls.InTextboxLabel(myTextBox1,"回车刷新项目");
@@ -454,8 +454,8 @@ namespace Dorvitec.TComponents.Util
 			try
 			{
 				// Same column probe, against the Warehouse table.
-				object iInteger=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Warehouse') AND name='ShutOut'");
-				if(!(iInteger==null || iInteger==DBNull.Value || (int)iInteger<1))
+				object shutOutCount=dataAccess.ExecuteScalar("SELECT COUNT(0) FROM syscolumns WHERE id=OBJECT_ID('Warehouse') AND name='ShutOut'");
+				if(!(shutOutCount==null || shutOutCount==DBNull.Value || (int)shutOutCount<1))
 				{
 					myTextBox1=new TControls.MyTextBox();
 					new TControls.InTextboxLabel(myTextBox1,"回车刷新项目");
