@@ -73,7 +73,7 @@ public class UtilTests
 	}
 	#endregion
 
-	#region jobs
+	#region Util
 	[Fact]
 	public void GoodsFilter()
 	{
@@ -152,7 +152,7 @@ public class UtilTests
 	}
 	#endregion
 
-	#region parts
+	#region controls and branches
 	[Fact]
 	public void PickerChoosesRowsOrCancels()
 	{
